@@ -40,16 +40,17 @@ public static class Scenes {
 		parent.AddComponent<Renderer> ().enabled = shown;
 	}
 
-	static void InterestPoint (string name, float x, float y, string type, string broken, string whole) {
+	static void InterestPoint (string name, float x, float y) {
+		bool food = name == "food";
 		GameObject g = Make (name, x, y);
 		g.tag = "interestPoint";
 		Box (g, 0.5f, 0.5f, true);
 		interest i = g.AddComponent<interest> ();
-		i.typeOfInterest = type;
+		i.typeOfInterest = food ? "food" : "ventilo";
 		i.sounds = new[] { Sound (name + "Broken") };
 		Make ("particles", x, y, g).AddComponent<ParticleSystem> ().playOnAwake = false;
-		Graphic (g, whole, true);
-		Graphic (g, broken, false);
+		Graphic (g, food ? "graphics/resistance3" : "graphics/cadre_ventilateur/ventilateur", true);
+		Graphic (g, food ? "graphics_broken/resistance3" : "graphics/cadre_ventilateur/ventilateur_broken", false);
 	}
 
 	public static void Room () {
@@ -127,8 +128,12 @@ public static class Scenes {
 		duck.AddComponent<Rigidbody> ();
 		Box (duck, 0.4f, 0.4f);
 
-		InterestPoint ("food", 2, -3, "food", "graphics_broken/resistance3", "graphics/resistance3");
-		InterestPoint ("fan", -4, 1, "ventilo", "graphics/cadre_ventilateur/ventilateur_broken", "graphics/cadre_ventilateur/ventilateur");
+		// Seven food points and seven fans round the walls: breaking them all, and the cables, takes the glitch
+		// chance past 100.
+		float[,] points = { { 2, -3 }, { -1.5f, -3 }, { 4, -2 }, { 3, 3 }, { -1, 3 }, { -4, -0.5f }, { -4, 2.5f },
+			{ -4, 1 }, { -3, -3 }, { 3.5f, -3 }, { 4, 1 }, { 1, 3 }, { -3, 3 }, { -4, -2 } };
+		for (int p = 0; p < 14; p++)
+			InterestPoint (p < 7 ? "food" : "fan", points [p, 0], points [p, 1]);
 
 		GameObject cable = Make ("cables");
 		cable.AddComponent<InteractiveCloth> ();
