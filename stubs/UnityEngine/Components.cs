@@ -59,7 +59,7 @@ public class AnimationClip : Object {
 /// calls its function on this object when its time comes.</summary>
 public class Animator : Behaviour {
 	public readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip> ();
-	public readonly Dictionary<string, object> parameters = new Dictionary<string, object> ();
+	readonly Dictionary<string, object> parameters = new Dictionary<string, object> ();
 	readonly List<(string name, bool loop, float time)> playing = new List<(string, bool, float)> ();
 
 	public void SetBool (string name, bool value) {
@@ -135,7 +135,7 @@ public class SpriteRenderer : Renderer {
 }
 
 public class Material : Object {
-	public readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture> ();
+	internal readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture> ();
 	public void SetTexture (string name, Texture texture) { textures [name] = texture; }
 }
 

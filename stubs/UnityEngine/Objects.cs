@@ -97,16 +97,17 @@ public class Behaviour : Component {
 }
 
 public class MonoBehaviour : Behaviour {
+	MethodInfo Method (string name) { return GetType ().GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic); }
+
 	internal void Call (string methodName, object value) {
-		MethodInfo m = GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		MethodInfo m = Method (methodName);
 		if (m != null)
 			m.Invoke (this, m.GetParameters ().Length == 0 ? null : new[] { value });
 	}
 
 	/// <summary>Runs the method at once to its first yield; the loop resumes it from there.</summary>
 	public void StartCoroutine (string methodName) {
-		MethodInfo m = GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		var co = new Coroutine { owner = this, routine = (IEnumerator) m.Invoke (this, null) };
+		var co = new Coroutine { owner = this, routine = (IEnumerator) Method (methodName).Invoke (this, null) };
 		Loop.coroutines.Add (co);
 		co.Step ();
 	}
