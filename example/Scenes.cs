@@ -16,12 +16,20 @@ public static class Scenes {
 		return g;
 	}
 
-	static Collider Box (GameObject g, float width, float height, bool trigger = false, float centreX = 0, float centreY = 0) {
+	static void Box (GameObject g, float width, float height, bool trigger = false, float centreX = 0, float centreY = 0) {
 		Collider c = g.AddComponent<Collider> ();
 		c.size = new Vector3 (width, height, 1);
 		c.center = new Vector3 (centreX, centreY, 0);
 		c.isTrigger = trigger;
-		return c;
+	}
+
+	/// <summary>Both scenes' "Main Camera", looking at the room from in front.</summary>
+	static GameObject MainCamera () {
+		GameObject cam = Make ("Main Camera");
+		cam.tag = "MainCamera";
+		cam.transform.position = new Vector3 (0, 0, -10);
+		cam.AddComponent<Camera> ();
+		return cam;
 	}
 
 	static AudioClip Sound (string name, float length = 0.5f) { return new AudioClip { name = name, length = length }; }
@@ -54,10 +62,7 @@ public static class Scenes {
 	}
 
 	public static void Room () {
-		GameObject cam = Make ("Main Camera");
-		cam.tag = "MainCamera";
-		cam.transform.position = new Vector3 (0, 0, -10);
-		cam.AddComponent<Camera> ();
+		GameObject cam = MainCamera ();
 		cam.AddComponent<AudioSource> ();
 		cam.AddComponent<Vignetting> ();
 		cam.AddComponent<aberrationGlitch> ();
@@ -151,9 +156,6 @@ public static class Scenes {
 	}
 
 	public static void Ending () {
-		GameObject cam = Make ("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera> ();
-		cam.AddComponent<endcam> ();
+		MainCamera ().AddComponent<endcam> ();
 	}
 }

@@ -1,6 +1,7 @@
 // The stand-in's frame loop, in place of the engine's player: one call by the host runs one frame of 0.02 s.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine;
 
@@ -15,12 +16,7 @@ public static class Loop {
 	static Vector3 lastMouse;
 
 	internal static List<T> All<T> () where T : Component {
-		var found = new List<T> ();
-		foreach (GameObject g in scene)
-			foreach (Component c in g.components)
-				if (c is T t)
-					found.Add (t);
-		return found;
+		return scene.SelectMany (g => g.components.OfType<T> ()).ToList ();
 	}
 
 	public static void Frame () {

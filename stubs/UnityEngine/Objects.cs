@@ -1,6 +1,7 @@
 // A stand-in for the engine's objects, components and coroutines: only what the game's scripts and the host use.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine;
@@ -76,10 +77,7 @@ public class Component : Object {
 	public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T> (); }
 
 	public T[] GetComponentsInChildren<T> () where T : Component {
-		var found = new List<T> ();
-		foreach (Component c in gameObject.components)
-			if (c is T t)
-				found.Add (t);
+		var found = new List<T> (gameObject.components.OfType<T> ());
 		foreach (Transform child in transform.children)
 			found.AddRange (child.GetComponentsInChildren<T> ());
 		return found.ToArray ();
