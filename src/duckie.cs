@@ -22,20 +22,20 @@ public class duckie : MonoBehaviour {
 		if (rigidbody.isKinematic) {
 			if (transform.position.x > walls [2].position.x + 0.3f) {
 				rigidbody.isKinematic = false;
-				letsPlay(transform.position);
 				currentWall = 2;
+				letsPlay(transform.position);
 			} else if (transform.position.x < walls [1].position.x - 0.3f) {
 				rigidbody.isKinematic = false;
-				letsPlay(transform.position);
 				currentWall = 1;
+				letsPlay(transform.position);
 			}else if (transform.position.y > walls [3].position.y + 0.3f) {
 				rigidbody.isKinematic = false;
-				letsPlay(transform.position);
 				currentWall = 3;
+				letsPlay(transform.position);
 			} else if (transform.position.y < walls [0].position.y - 0.3f) {
 				rigidbody.isKinematic = false;
-				letsPlay(transform.position);
 				currentWall = 0;
+				letsPlay(transform.position);
 			}
 		}
 	}
@@ -66,12 +66,12 @@ public class duckie : MonoBehaviour {
 
 	void letsPlay (Vector3 position) {
 		GameObject.Find ("cutieSounds").audio.PlayOneShot(couac);
-		// Finds colliders within a radius of 4 along the toy's forward direction. Only a collider
+		// Finds colliders within a radius of 4 of the toy. Only a collider
 		// named exactly "cutie" reacts.
-		RaycastHit[] sphereHits = Physics.SphereCastAll (transform.position, 4f, transform.forward);
-		foreach(RaycastHit hit in sphereHits) {
-			if(hit.collider.name == "cutie") {
-				hit.collider.GetComponent<cutie>().deconcentre(currentWall);
+		Collider[] sphereHits = Physics.OverlapSphere (transform.position, 4f);
+		foreach(Collider hit in sphereHits) {
+			if(hit.name == "cutie") {
+				hit.GetComponent<cutie>().deconcentre(currentWall);
 			}
 		}
 	}

@@ -112,10 +112,6 @@ public class Collision {
 	public Collider collider;
 }
 
-public struct RaycastHit {
-	public Collider collider;
-}
-
 /// <summary>Plays for one second.</summary>
 public class ParticleSystem : Component {
 	public bool playOnAwake = true;

@@ -6,17 +6,13 @@ namespace UnityEngine;
 public static class Physics {
 	static HashSet<(Collider, Collider)> overlapping = new HashSet<(Collider, Collider)> ();
 
-	/// <summary>Each enabled collider whose box centre lies within radius of the ray.</summary>
-	public static RaycastHit[] SphereCastAll (Vector3 origin, float radius, Vector3 direction) {
-		var hits = new List<RaycastHit> ();
-		System.Numerics.Vector3 d = System.Numerics.Vector3.Normalize (direction.n);
-		foreach (Collider c in Loop.All<Collider> ()) {
-			System.Numerics.Vector3 v = Centre (c).n - origin.n;
-			float along = System.Numerics.Vector3.Dot (v, d);
-			if (c.enabled && along >= 0 && (v - d * along).Length () <= radius)
-				hits.Add (new RaycastHit { collider = c });
-		}
-		return hits.ToArray ();
+	/// <summary>Each enabled collider whose box touches or lies inside the sphere.</summary>
+	public static Collider[] OverlapSphere (Vector3 position, float radius) {
+		return Loop.All<Collider> ().FindAll (c => {
+			Vector3 d = Centre (c) - position, h = c.size * 0.5f;
+			var gap = new System.Numerics.Vector3 (System.Math.Max (System.Math.Abs (d.x) - h.x, 0), System.Math.Max (System.Math.Abs (d.y) - h.y, 0), System.Math.Max (System.Math.Abs (d.z) - h.z, 0));
+			return c.enabled && gap.Length () <= radius;
+		}).ToArray ();
 	}
 
 	internal static Vector3 Centre (Collider c) { return c.transform.position + c.center; }
