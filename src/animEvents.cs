@@ -32,7 +32,7 @@ public class animEvents : MonoBehaviour {
 
 	void playFootStep () {
 		audioS.pitch = Random.Range (0.9f, 1.1f);
-		Camera.main.audio.PlayOneShot (_cutie.footStep);
+		audioS.PlayOneShot (_cutie.footStep);
 	}
 
 	void playNomnom () {
