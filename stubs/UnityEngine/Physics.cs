@@ -9,8 +9,7 @@ public static class Physics {
 	/// <summary>Each enabled collider whose box touches or lies inside the sphere.</summary>
 	public static Collider[] OverlapSphere (Vector3 position, float radius) {
 		return Loop.All<Collider> ().FindAll (c => {
-			Vector3 d = Centre (c) - position, h = c.size * 0.5f;
-			var gap = new System.Numerics.Vector3 (System.Math.Max (System.Math.Abs (d.x) - h.x, 0), System.Math.Max (System.Math.Abs (d.y) - h.y, 0), System.Math.Max (System.Math.Abs (d.z) - h.z, 0));
+			var gap = System.Numerics.Vector3.Max (System.Numerics.Vector3.Abs ((Centre (c) - position).n) - c.size.n * 0.5f, System.Numerics.Vector3.Zero);
 			return c.enabled && gap.Length () <= radius;
 		}).ToArray ();
 	}
