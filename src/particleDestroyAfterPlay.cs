@@ -2,18 +2,18 @@ using UnityEngine;
 
 public class particleDestroyAfterPlay : MonoBehaviour {
 
-	private ParticleSystem myPartcle;
+	private ParticleSystem myParticle;
 
 
 	// Use this for initialization
 	void Start () {
-		myPartcle = GetComponent<ParticleSystem> ();
+		myParticle = GetComponent<ParticleSystem> ();
 	}
 
 	// Update is called once per frame
 	void Update () {
 		// Destroys the object once the particle system has no live particles left.
-		if (!myPartcle.IsAlive ()) {
+		if (!myParticle.IsAlive ()) {
 						Destroy (gameObject);
 				}
 	}
