@@ -23,7 +23,7 @@ public class aberrationGlitch : MonoBehaviour {
 	/// last sets the final value.
 	/// </summary>
 	IEnumerator haveGlitch () {
-		float _temp = Time.time;
+		float timeStart = Time.time;
 		aberrationScript.chromaticAberration = 20f;
 		yield return new WaitForFixedUpdate ();
 		aberrationScript.chromaticAberration = 15f;
@@ -37,7 +37,7 @@ public class aberrationGlitch : MonoBehaviour {
 		aberrationScript.chromaticAberration = 19f;
 		// Holds the peak until timeGlitch seconds have passed since the start, counting the steps
 		// above.
-		while (Time.time - _temp < timeGlitch) {
+		while (Time.time - timeStart < timeGlitch) {
 			yield return new WaitForFixedUpdate ();
 		}
 		aberrationScript.chromaticAberration = 7f;

@@ -16,10 +16,10 @@ public class fade : MonoBehaviour {
 	/// Alpha falls linearly from 1 to 0 over timeFade. Halfway (0.4 of 0.8) it is 0.5.
 	/// </summary>
 	IEnumerator fadeee () {
-		float _temp = Time.time;
+		float timeStart = Time.time;
 		Color _col = spritrend.color;
-		while (Time.time - _temp < timeFade) {
-			spritrend.color = new Color (_col.r,_col.g,_col.b,1f-(Time.time-_temp)/timeFade);
+		while (Time.time - timeStart < timeFade) {
+			spritrend.color = new Color (_col.r,_col.g,_col.b,1f-(Time.time-timeStart)/timeFade);
 			yield return null;
 		}
 		// After the loop it sets the color fully transparent and disables the renderer.

@@ -20,9 +20,9 @@ public class glassGlitch : MonoBehaviour {
 	/// array must not be empty.
 	/// </summary>
 	IEnumerator haveGlitch () {
-		float _temp = Time.time;
+		float timeStart = Time.time;
 		renderer.enabled = true;
-		while (Time.time - _temp < timeGlitch) {
+		while (Time.time - timeStart < timeGlitch) {
 			renderer.material.SetTexture("_BumpMap", normals[Random.Range(0, normals.Length)]);
 			yield return new WaitForFixedUpdate();
 		}
