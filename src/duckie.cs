@@ -68,8 +68,7 @@ public class duckie : MonoBehaviour {
 		GameObject.Find ("cutieSounds").audio.PlayOneShot(couac);
 		// Finds colliders within a radius of 4 of the toy. Only a collider
 		// named exactly "cutie" reacts.
-		Collider[] sphereHits = Physics.OverlapSphere (transform.position, 4f);
-		foreach(Collider hit in sphereHits) {
+		foreach(Collider hit in Physics.OverlapSphere (transform.position, 4f)) {
 			if(hit.name == "cutie") {
 				hit.GetComponent<cutie>().deconcentre(currentWall);
 			}
