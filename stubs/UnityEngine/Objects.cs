@@ -169,7 +169,6 @@ public class Transform : Component {
 		}
 	}
 
-	public Vector3 forward { get { return rotation * Vector3.forward; } }
 	public Transform GetChild (int index) { return children [index]; }
 
 	/// <summary>Follows a path of child names, such as "graphics/resistance3".</summary>
