@@ -2,8 +2,8 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test for each job of the game, played through the example's room.</summary>
-public class JobTests {
+/// <summary>One test for each thing the game does, played through the example's room.</summary>
+public class PlayTests {
 
 	[Fact]
 	public void TheCreatureFallsLandsOnTheFloorAndWalksAndThePuffFadesAway () {
